@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Girl3Hold : MonoBehaviour
+{
+    public virtual void OnMouseDown()
+    {
+        // Accepted only when safezone is 0, which requires the walker back at both starts.
+        if (Globals.safezone == 0)
+        {
+            Globals.girl3clicked = 1;
+            // Selects the left path so the release sends the walker back along it.
+            Globals.firstclickL = 1;
+            Globals.firstclickR = 0;
+        }
+    }
+
+    public virtual void OnMouseUp()
+    {
+        Globals.girl3clicked = 0;
+        // Release locks out further holds until the walker is home again.
+        Globals.safezone = 1;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
