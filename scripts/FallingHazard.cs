@@ -24,17 +24,17 @@ public class FallingHazard : MonoBehaviour
         {
             // Setting gameover drives the score, cleanup and ad scripts, which poll it each frame.
             Globals.gameover = 1;
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject)));
         }
         if (thing.tag == "Girl1and6" && Globals.leftwaypoint >= 3 || thing.tag == "Girl1and6" && Globals.rightwaypoint >= 3)
         {
             Globals.gameover = 1;
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject)));
         }
         if (thing.tag == "Girl2and3" && Globals.leftwaypoint > 0 || thing.tag == "Girl2and3" && Globals.rightwaypoint > 0)
         {
             Globals.gameover = 1;
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/GameOver", typeof(GameObject)));
         }
 
     }

@@ -24,13 +24,13 @@ public class GameManager : MonoBehaviour
         // overload of Random.Range excludes its upper bound.
         while (number == 0)
         {
-            yield return new WaitForSeconds((float)(Random.Range(4, 18)));
+            yield return new WaitForSeconds(Random.Range(4, 18));
             CheckonBoy();
         }
         // Reached only once number becomes nonzero; the spawned beam and bar are then destroyed at
         // once.
-        GameObject beambar = Object.Instantiate(Resources.Load("Sprites/BeamBar", typeof(GameObject))) as GameObject;
-        GameObject beam = Object.Instantiate(Resources.Load("Sprites/Beam", typeof(GameObject))) as GameObject;
+        Object.Instantiate(Resources.Load("Sprites/BeamBar", typeof(GameObject)));
+        Object.Instantiate(Resources.Load("Sprites/Beam", typeof(GameObject)));
         Destroy(GameObject.Find("Beam(Clone)"));
         Destroy(GameObject.Find("BeamBar(Clone)"));
     }
@@ -41,11 +41,11 @@ public class GameManager : MonoBehaviour
         // shows.
         Destroy(GameObject.Find("BarWoman"));
         Destroy(GameObject.Find("BarWoman(Clone)"));
-        GameObject w = Object.Instantiate(Resources.Load("Sprites/BarWomanLook", typeof(GameObject))) as GameObject;
+        Object.Instantiate(Resources.Load("Sprites/BarWomanLook", typeof(GameObject)));
         // The spawned beam prefab is expected to carry KillBeam, which undoes this swap after 3.2
         // seconds.
-        GameObject x = Object.Instantiate(Resources.Load("Sprites/BeamBar", typeof(GameObject))) as GameObject;
-        GameObject y = Object.Instantiate(Resources.Load("Sprites/Beam", typeof(GameObject))) as GameObject;
+        Object.Instantiate(Resources.Load("Sprites/BeamBar", typeof(GameObject)));
+        Object.Instantiate(Resources.Load("Sprites/Beam", typeof(GameObject)));
     }
 
     public virtual void Update()
@@ -54,7 +54,7 @@ public class GameManager : MonoBehaviour
         // girl is held; each bar has its own depth threshold.
         if (Globals.leftwaypoint >= 2 && Globals.girl3clicked == 1)
         {
-            (powerbar3).gameObject.SetActive(true);
+            powerbar3.gameObject.SetActive(true);
             // Growth per frame is speed/100, not scaled by time; with power speed 5 the bar gains
             // 0.05 per frame, about 520 frames from 1 to 27.
             float w = powerbar3bar.localScale.x + Globals.power3speed / 100;
@@ -64,12 +64,12 @@ public class GameManager : MonoBehaviour
         }
         // Releasing hides the bar but keeps its fill, so progress resumes on the next hold.
         if (Globals.girl3clicked == 0)
-            (powerbar3).gameObject.SetActive(false);
+            powerbar3.gameObject.SetActive(false);
         // Reaching width 27 awards 10 points and a heart, resets the width to 1, and lowers that
         // bar's speed so each later fill is slower.
         if (!(powerbar3bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet3", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet3", typeof(GameObject)));
             Vector3 r = powerbar3bar.localScale;
             r.x = 1;
             powerbar3bar.localScale = r;
@@ -80,17 +80,17 @@ public class GameManager : MonoBehaviour
         }
         if (Globals.leftwaypoint >= 4 && Globals.girl6clicked == 1)
         {
-            (powerbar6).gameObject.SetActive(true);
+            powerbar6.gameObject.SetActive(true);
             float w = powerbar6bar.localScale.x + Globals.power6speed / 100;
             Vector3 v = powerbar6bar.localScale;
             v.x = w;
             powerbar6bar.localScale = v;
         }
         if (Globals.girl6clicked == 0)
-            (powerbar6).gameObject.SetActive(false);
+            powerbar6.gameObject.SetActive(false);
         if (!(powerbar6bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet6", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet6", typeof(GameObject)));
             Vector3 r = powerbar6bar.localScale;
             r.x = 1;
             powerbar6bar.localScale = r;
@@ -99,17 +99,17 @@ public class GameManager : MonoBehaviour
         }
         if (Globals.leftwaypoint >= 7 && Globals.girl4clicked == 1)
         {
-            (powerbar4).gameObject.SetActive(true);
+            powerbar4.gameObject.SetActive(true);
             float w = powerbar4bar.localScale.x + Globals.power4speed / 100;
             Vector3 v = powerbar4bar.localScale;
             v.x = w;
             powerbar4bar.localScale = v;
         }
         if (Globals.girl4clicked == 0)
-            (powerbar4).gameObject.SetActive(false);
+            powerbar4.gameObject.SetActive(false);
         if (!(powerbar4bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet4", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet4", typeof(GameObject)));
             Vector3 r = powerbar4bar.localScale;
             r.x = 1;
             powerbar4bar.localScale = r;
@@ -118,17 +118,17 @@ public class GameManager : MonoBehaviour
         }
         if (Globals.rightwaypoint >= 7 && Globals.girl5clicked == 1)
         {
-            (powerbar5).gameObject.SetActive(true);
+            powerbar5.gameObject.SetActive(true);
             float w = powerbar5bar.localScale.x + Globals.power5speed / 100;
             Vector3 v = powerbar5bar.localScale;
             v.x = w;
             powerbar5bar.localScale = v;
         }
         if (Globals.girl5clicked == 0)
-            (powerbar5).gameObject.SetActive(false);
+            powerbar5.gameObject.SetActive(false);
         if (!(powerbar5bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet5", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet5", typeof(GameObject)));
             Vector3 r = powerbar5bar.localScale;
             r.x = 1;
             powerbar5bar.localScale = r;
@@ -137,17 +137,17 @@ public class GameManager : MonoBehaviour
         }
         if (Globals.rightwaypoint >= 5 && Globals.girl1clicked == 1)
         {
-            (powerbar1).gameObject.SetActive(true);
+            powerbar1.gameObject.SetActive(true);
             float w = powerbar1bar.localScale.x + Globals.power1speed / 100;
             Vector3 v = powerbar1bar.localScale;
             v.x = w;
             powerbar1bar.localScale = v;
         }
         if (Globals.girl1clicked == 0)
-            (powerbar1).gameObject.SetActive(false);
+            powerbar1.gameObject.SetActive(false);
         if (!(powerbar1bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet1", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet1", typeof(GameObject)));
             Vector3 r = powerbar1bar.localScale;
             r.x = 1;
             powerbar1bar.localScale = r;
@@ -156,17 +156,17 @@ public class GameManager : MonoBehaviour
         }
         if (Globals.rightwaypoint >= 2 && Globals.girl2clicked == 1)
         {
-            (powerbar2).gameObject.SetActive(true);
+            powerbar2.gameObject.SetActive(true);
             float w = powerbar2bar.localScale.x + Globals.power2speed / 100;
             Vector3 v = powerbar2bar.localScale;
             v.x = w;
             powerbar2bar.localScale = v;
         }
         if (Globals.girl2clicked == 0)
-            (powerbar2).gameObject.SetActive(false);
+            powerbar2.gameObject.SetActive(false);
         if (!(powerbar2bar.localScale.x < 27))
         {
-            GameObject w = Object.Instantiate(Resources.Load("Sprites/HeartSet2", typeof(GameObject))) as GameObject;
+            Object.Instantiate(Resources.Load("Sprites/HeartSet2", typeof(GameObject)));
             Vector3 r = powerbar2bar.localScale;
             r.x = 1;
             powerbar2bar.localScale = r;

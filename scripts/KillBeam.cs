@@ -16,7 +16,7 @@ public class KillBeam : MonoBehaviour
         // idle BarWoman before destroying itself.
         Destroy(GameObject.Find("BarWomanLook(Clone)"));
         Destroy(GameObject.Find("BeamBar(Clone)"));
-        GameObject barladyface = Object.Instantiate(Resources.Load("Sprites/BarWoman", typeof(GameObject))) as GameObject;
+        Object.Instantiate(Resources.Load("Sprites/BarWoman", typeof(GameObject)));
         Destroy(gameObject);
     }
 

@@ -31,8 +31,8 @@ public class ScoresManager : MonoBehaviour
             Destroy(GameObject.Find("BarWomanLook(Clone)"));
             Destroy(GameObject.Find("Beam(Clone)"));
             Destroy(GameObject.Find("Beam"));
-            (finalscoretext).gameObject.SetActive(true);
-            (bestscoretext).gameObject.SetActive(true);
+            finalscoretext.gameObject.SetActive(true);
+            bestscoretext.gameObject.SetActive(true);
             // Uses greater-or-equal, so a tie also rewrites the saved value.
             if (Globals.score >= Globals.bestscore)
             {
