@@ -57,9 +57,8 @@ public class GameManager : MonoBehaviour
             powerbar3.gameObject.SetActive(true);
             // Growth per frame is speed/100, not scaled by time; with power speed 5 the bar gains
             // 0.05 per frame, about 520 frames from 1 to 27.
-            float w = powerbar3bar.localScale.x + Globals.power3speed / 100;
             Vector3 v = powerbar3bar.localScale;
-            v.x = w;
+            v.x += Globals.power3speed / 100;
             powerbar3bar.localScale = v;
         }
         // Releasing hides the bar but keeps its fill, so progress resumes on the next hold.
@@ -67,7 +66,7 @@ public class GameManager : MonoBehaviour
             powerbar3.gameObject.SetActive(false);
         // Reaching width 27 awards 10 points and a heart, resets the width to 1, and lowers that
         // bar's speed so each later fill is slower.
-        if (!(powerbar3bar.localScale.x < 27))
+        if (powerbar3bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet3", typeof(GameObject)));
             Vector3 r = powerbar3bar.localScale;
@@ -81,14 +80,13 @@ public class GameManager : MonoBehaviour
         if (Globals.leftwaypoint >= 4 && Globals.girl6clicked == 1)
         {
             powerbar6.gameObject.SetActive(true);
-            float w = powerbar6bar.localScale.x + Globals.power6speed / 100;
             Vector3 v = powerbar6bar.localScale;
-            v.x = w;
+            v.x += Globals.power6speed / 100;
             powerbar6bar.localScale = v;
         }
         if (Globals.girl6clicked == 0)
             powerbar6.gameObject.SetActive(false);
-        if (!(powerbar6bar.localScale.x < 27))
+        if (powerbar6bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet6", typeof(GameObject)));
             Vector3 r = powerbar6bar.localScale;
@@ -100,14 +98,13 @@ public class GameManager : MonoBehaviour
         if (Globals.leftwaypoint >= 7 && Globals.girl4clicked == 1)
         {
             powerbar4.gameObject.SetActive(true);
-            float w = powerbar4bar.localScale.x + Globals.power4speed / 100;
             Vector3 v = powerbar4bar.localScale;
-            v.x = w;
+            v.x += Globals.power4speed / 100;
             powerbar4bar.localScale = v;
         }
         if (Globals.girl4clicked == 0)
             powerbar4.gameObject.SetActive(false);
-        if (!(powerbar4bar.localScale.x < 27))
+        if (powerbar4bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet4", typeof(GameObject)));
             Vector3 r = powerbar4bar.localScale;
@@ -119,14 +116,13 @@ public class GameManager : MonoBehaviour
         if (Globals.rightwaypoint >= 7 && Globals.girl5clicked == 1)
         {
             powerbar5.gameObject.SetActive(true);
-            float w = powerbar5bar.localScale.x + Globals.power5speed / 100;
             Vector3 v = powerbar5bar.localScale;
-            v.x = w;
+            v.x += Globals.power5speed / 100;
             powerbar5bar.localScale = v;
         }
         if (Globals.girl5clicked == 0)
             powerbar5.gameObject.SetActive(false);
-        if (!(powerbar5bar.localScale.x < 27))
+        if (powerbar5bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet5", typeof(GameObject)));
             Vector3 r = powerbar5bar.localScale;
@@ -138,14 +134,13 @@ public class GameManager : MonoBehaviour
         if (Globals.rightwaypoint >= 5 && Globals.girl1clicked == 1)
         {
             powerbar1.gameObject.SetActive(true);
-            float w = powerbar1bar.localScale.x + Globals.power1speed / 100;
             Vector3 v = powerbar1bar.localScale;
-            v.x = w;
+            v.x += Globals.power1speed / 100;
             powerbar1bar.localScale = v;
         }
         if (Globals.girl1clicked == 0)
             powerbar1.gameObject.SetActive(false);
-        if (!(powerbar1bar.localScale.x < 27))
+        if (powerbar1bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet1", typeof(GameObject)));
             Vector3 r = powerbar1bar.localScale;
@@ -157,14 +152,13 @@ public class GameManager : MonoBehaviour
         if (Globals.rightwaypoint >= 2 && Globals.girl2clicked == 1)
         {
             powerbar2.gameObject.SetActive(true);
-            float w = powerbar2bar.localScale.x + Globals.power2speed / 100;
             Vector3 v = powerbar2bar.localScale;
-            v.x = w;
+            v.x += Globals.power2speed / 100;
             powerbar2bar.localScale = v;
         }
         if (Globals.girl2clicked == 0)
             powerbar2.gameObject.SetActive(false);
-        if (!(powerbar2bar.localScale.x < 27))
+        if (powerbar2bar.localScale.x >= 27)
         {
             Object.Instantiate(Resources.Load("Sprites/HeartSet2", typeof(GameObject)));
             Vector3 r = powerbar2bar.localScale;

@@ -124,7 +124,7 @@ public class WaypointWalker : MonoBehaviour
             MoveTowardWaypoint();
             // A waypoint counts as reached within minDistance, 2 units by default, so an overshoot
             // per frame must stay below that.
-            if (!(Vector3.Distance(currentWaypoint.transform.position, transform.position) >= minDistance))
+            if (Vector3.Distance(currentWaypoint.transform.position, transform.position) < minDistance)
             {
                 currentIndex--;
                 // Stepping past the start clamps to 0 and sets back, ending the return until a new
@@ -146,7 +146,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypoint();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypoint.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypoint.transform.position, transform.position) < minDistance)
             {
                 currentIndex++;
                 // Hitting the end of the left path stops at index 7, which assumes exactly 8 left
@@ -165,7 +165,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypoint();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypoint.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypoint.transform.position, transform.position) < minDistance)
             {
                 currentIndex++;
                 // Girl 6 stops at left index 4, Girl 3 below at index 2.
@@ -183,7 +183,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypoint();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypoint.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypoint.transform.position, transform.position) < minDistance)
             {
                 currentIndex++;
                 if (currentIndex > 2)
@@ -200,7 +200,7 @@ public class WaypointWalker : MonoBehaviour
         {
             Dom.Play("WalkOn");
             MoveTowardWaypointR();
-            if (!(Vector3.Distance(currentWaypointR.transform.position, transform.position) >= minDistance))
+            if (Vector3.Distance(currentWaypointR.transform.position, transform.position) < minDistance)
             {
                 currentIndexR--;
                 if (currentIndexR == -1)
@@ -217,7 +217,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypointR();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypointR.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypointR.transform.position, transform.position) < minDistance)
             {
                 currentIndexR++;
                 // Hitting the end of the right path stops at index 7, which assumes exactly 8
@@ -236,7 +236,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypointR();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypointR.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypointR.transform.position, transform.position) < minDistance)
             {
                 currentIndexR++;
                 // Girl 1 stops at right index 5, Girl 2 below at index 2.
@@ -254,7 +254,7 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("WalkAway");
             MoveTowardWaypointR();
             back = 0;
-            if (stopped == 0 && !(Vector3.Distance(currentWaypointR.transform.position, transform.position) >= minDistance))
+            if (stopped == 0 && Vector3.Distance(currentWaypointR.transform.position, transform.position) < minDistance)
             {
                 currentIndexR++;
                 if (currentIndexR > 2)
@@ -272,18 +272,14 @@ public class WaypointWalker : MonoBehaviour
     {
         // A step of moveSpeed times deltaTime toward the target; at 10 units per second and 60
         // frames that is about 0.17 units, well within minDistance.
-        Vector3 w = currentWaypoint.transform.position - transform.position;
-        Vector3 v = w.normalized;
-        Vector3 direction = v * moveSpeed * Time.deltaTime;
-        transform.position = transform.position + direction;
+        Vector3 direction = (currentWaypoint.transform.position - transform.position).normalized * moveSpeed * Time.deltaTime;
+        transform.position += direction;
     }
 
     public virtual void MoveTowardWaypointR()
     {
-        Vector3 w = currentWaypointR.transform.position - transform.position;
-        Vector3 v = w.normalized;
-        Vector3 direction = v * moveSpeed * Time.deltaTime;
-        transform.position = transform.position + direction;
+        Vector3 direction = (currentWaypointR.transform.position - transform.position).normalized * moveSpeed * Time.deltaTime;
+        transform.position += direction;
     }
 
     public virtual void Main()
