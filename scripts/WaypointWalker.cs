@@ -79,8 +79,8 @@ public class WaypointWalker : MonoBehaviour
             Dom.Play("FaceOn");
         if (stopped == 1 && currentIndexR == 2)
             Dom.Play("FaceOn");
-        // Girls the walker has gone past get z of -2 so they draw in front; 3 to 4 and 5 for left,
-        // 4 and 2 for right, with right index 3 leaving Girl 0 unchanged.
+        // Girls the walker has gone past get z of -2 so they draw in front: Girl[3] from left index 5,
+        // Girl[5] from left index 3 and Girl[0] from right index 4; right index 3 leaves Girl[0] as it was.
         if (currentIndex >= 5)
         {
             Vector3 position = Girl[3].transform.position;
